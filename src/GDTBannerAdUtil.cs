@@ -1,0 +1,146 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Tencent.GDT;
+
+/// <summary>
+/// Banner cache. Loaded ads are queued and shown first in, first out. The queue is static and
+/// shared by all callers.
+/// </summary>
+public class GDTBannerAdUtil {
+
+    private static GDTBannerAdUtil singleInstance = new GDTBannerAdUtil();
+
+    private UnifiedBannerAd gdtBannerAd;
+
+    private static Queue<UnifiedBannerAd> bannerCacheList = new Queue<UnifiedBannerAd>();
+
+    private GDTBannerAdUtil() {
+    }
+
+    public static GDTBannerAdUtil Instance{
+        get { return singleInstance; }
+    }
+
+    public void CloseBannerAd() {
+        if (gdtBannerAd != null) {
+            gdtBannerAd.CloseAd();
+        }
+    }
+
+    /// <summary>
+    /// LoadAndShowAd is used as the load step. The view is queued only when OnAdLoaded fires, and
+    /// is attached to the screen later by ShowCacheBannerAd.
+    /// </summary>
+    public void LoadCacheBannerAd(AdEntity entity,Action<bool> callback) {
+        UnifiedBannerAd gdt_BannerAd = new UnifiedBannerAd(entity.codeId, new AdSize(375, 60));
+        // isLoad true makes an error count as a pull failure rather than a show failure.
+        gdt_BannerAd.SetListener(new BannerListener(gdt_BannerAd, entity, callback,true));
+        gdt_BannerAd.LoadAndShowAd();
+    }
+
+    public void ShowCacheBannerAd(AdEntity entity, Action<bool> callback) {
+        // Closes the banner on screen before replacing it, so two banners never stay attached at
+        // once.
+        CloseBannerAd();
+
+        if (bannerCacheList.Count > 0) {
+            gdtBannerAd = bannerCacheList.Dequeue();
+            // A new listener is set with isLoad false, so errors from now on are reported as show
+            // failures and the callback passed in here is the one used.
+            gdtBannerAd.SetListener(new BannerListener(gdtBannerAd, entity, callback,false));
+            AndroidDemoUtils.ShowView(gdtBannerAd.GetAndroidNativeView(), true);
+        }else {
+            // With an empty cache the callback fires at once with false and no ad event is
+            // reported.
+            callback(false);
+            Debug.Log("GDT Banner广告没有缓存数据了");
+        }
+    }
+
+    /// <summary>
+    /// One listener type serves both loading and showing, and isLoad tells the two apart.
+    /// </summary>
+    private  sealed class BannerListener : IUnifiedBannerAdListener {
+
+        private AdEntity entity;
+        private System.Action<bool> callback;
+        private UnifiedBannerAd bannerAD;
+        private bool isLoad;
+
+        public BannerListener(UnifiedBannerAd bannerAD, AdEntity entity, System.Action<bool> callback, bool isLoad) {
+            this.entity = entity;
+            this.bannerAD = bannerAD;
+            this.callback = callback;
+            this.isLoad = isLoad;
+        }
+
+
+        public void OnAdLoaded() {
+            EventUtils.onEventPullSuccess(entity);
+
+            var message = "OnAdLoaded";
+            Debug.unityLogger.Log(Constants.tagForLog, message);
+            // Each load success adds one view to the cache. Loading more than is shown lets the
+            // queue grow without limit.
+            bannerCacheList.Enqueue(bannerAD);
+            callback(true);
+        }
+
+        public void OnError(AdError error) {
+            if (isLoad) {
+                EventUtils.onEventPullFail(entity, error.GetErrorCode() + "", error.GetErrorMsg());
+            }else {
+                EventUtils.onEventShowFail(entity);
+            }
+            var message = "OnError" + error.GetErrorMsg();
+            Debug.unityLogger.Log(Constants.tagForLog, message);
+            callback(false);
+        }
+
+        public void OnAdExposured()
+        {
+            EventUtils.onEventShowSuccess(entity);
+
+            // On the show path this is the success callback. On the load path OnAdLoaded has
+            // already called back true, so the callback may fire more than once.
+            callback(true);
+
+            var message = "OnAdExposured";
+            Debug.unityLogger.Log(Constants.tagForLog, message);
+
+        }
+
+        public void OnAdClicked()
+        {
+            EventUtils.onEventAdClick(entity);
+
+            var message = "OnAdClicked";
+            Debug.unityLogger.Log(Constants.tagForLog, message);
+        }
+
+        public void OnAdLeaveApp() {
+            var message = "OnAdLeaveApp";
+            Debug.unityLogger.Log(Constants.tagForLog, message);
+        }
+
+        public void OnAdClosed() {
+
+            EventUtils.onEventAdComplete(entity);
+
+            var message = "OnAdClosed";
+            Debug.unityLogger.Log(Constants.tagForLog, message);
+        }
+
+        public void OnDetailPageShown() {
+            var message = "OnDetailPageShown";
+            Debug.unityLogger.Log(Constants.tagForLog, message);
+        }
+
+        public void OnDetailPageClosed() { 
+            var message = "OnDetailPageClosed";
+            Debug.unityLogger.Log(Constants.tagForLog, message);
+        }
+    }
+}

@@ -1,0 +1,194 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Tencent.GDT;
+
+/// <summary>
+/// Full-screen video cache, keyed by codeGroup + codeId. Each key holds its own first-in, first-out
+/// queue.
+/// </summary>
+public class GDTFullScreenAdUtil {
+    private static GDTFullScreenAdUtil singleInstance = new GDTFullScreenAdUtil();
+    private Dictionary<string, Queue<UnifiedInterstitialAd>> mFSVideoCacheMap = new Dictionary<string, Queue<UnifiedInterstitialAd>>();
+
+	private GDTFullScreenAdUtil() {
+    }
+
+    public static GDTFullScreenAdUtil Instance{
+        get { return singleInstance; }
+    }
+
+    public void LoadCacheFullScreeVideoAd(AdEntity entity, Action<AdEntity> callback) {
+        UnifiedInterstitialAd ad = new UnifiedInterstitialAd(entity.codeId);
+        // The load-path constructor keeps this util and the ad, so OnAdLoaded can put the ad into
+        // the cache.
+        ad.SetListener(new UnifiedInterstitialAdListener(entity,this, ad, callback));
+        ad.LoadFullScreenAd();
+    }
+
+    public void PlayCacheFullScreeVideoAd(AdEntity entity, ZXADFullScreenVideoListener listener, Action<bool> callback) {
+        // The key must be built exactly as in OnAdLoaded (codeGroup + codeId), or the cached ad is
+        // never found.
+        UnifiedInterstitialAd ad = GetFSVideoAd(entity.codeGroup + entity.codeId);
+        if (ad != null) {
+            // The show-path listener has no ad reference, so OnAdLoaded and OnError skip every
+            // load-only step.
+            ad.SetListener(new UnifiedInterstitialAdListener(entity, listener, callback));
+            ad.SetVideoMuted(false);
+            ad.ShowFullScreenAd();
+        }else {
+            // With no cached ad, neither the listener nor the callback is called.
+            Debug.Log("GDT 全屏视频 缓存不存在");
+        }
+    }
+    private void SetFSVideoAd(string codeId, UnifiedInterstitialAd video) {
+        // A null or empty key is ignored, so the ad is not cached and cannot be played later.
+        if (codeId == null || codeId == "") {
+            return;
+        }
+        Queue<UnifiedInterstitialAd> arr;
+        if (mFSVideoCacheMap.ContainsKey(codeId)) {
+            arr = mFSVideoCacheMap[codeId];
+        }else {
+            arr = new Queue<UnifiedInterstitialAd>();
+        }
+        arr.Enqueue(video);
+
+        // Writing the queue back also registers a queue that was just created for a new key.
+        mFSVideoCacheMap[codeId] = arr;
+    }
+
+    private UnifiedInterstitialAd GetFSVideoAd(string codeId) {
+        if (mFSVideoCacheMap.ContainsKey(codeId)) {
+            Queue<UnifiedInterstitialAd> arr = mFSVideoCacheMap[codeId];
+            if (arr != null && arr.Count > 0) {
+                return arr.Dequeue();
+            }
+        }
+        return null;
+    }
+
+     sealed class UnifiedInterstitialAdListener : IUnifiedInterstitialAdListener
+    {
+        private AdEntity entity;
+        private GDTFullScreenAdUtil example;
+        private UnifiedInterstitialAd ad;
+
+        private ZXADFullScreenVideoListener listener;
+        private Action<AdEntity> loadcallback;
+        private Action<bool> showcallback;
+
+        /// <summary>
+        /// True only on the show path. It stays true unless OnVideoCompleted clears it, and then
+        /// marks a close as a skip.
+        /// </summary>
+        private bool isSkipAd;
+
+        public UnifiedInterstitialAdListener(AdEntity entity, GDTFullScreenAdUtil example, UnifiedInterstitialAd ad, Action<AdEntity> loadcallback){
+            this.example = example;
+            this.loadcallback = loadcallback;
+            this.ad = ad;
+
+            this.entity = entity;
+        }
+
+        public UnifiedInterstitialAdListener(AdEntity entity, ZXADFullScreenVideoListener listener, Action<bool> showcallback) {
+            isSkipAd = true;
+            this.listener = listener;
+            this.showcallback = showcallback;
+            this.entity = entity;
+        }
+
+        public void OnAdLoaded(){
+            EventUtils.onEventPullSuccess(entity);
+            // The ad is non-null only on the load path, so shown ads are never queued again.
+            if (ad != null) {
+                example.SetFSVideoAd(entity.codeGroup + entity.codeId,ad);
+                loadcallback(entity);
+            }
+		}
+
+		public void OnError(AdError error) {
+            EventUtils.onEventPullFail(entity, error.GetErrorCode() + "", error.GetErrorMsg());
+            if (ad != null) {
+                loadcallback(null);
+            }
+            if (showcallback != null) {
+                showcallback(false);
+            }
+            Debug.unityLogger.Log("AdManager", "GDT 全屏视频 Error " + error.GetErrorCode() + " meg " + error.GetErrorMsg());
+        }
+
+		public void OnAdShown() {
+		}
+
+		public void OnAdExposured() {
+            EventUtils.onEventShowSuccess(entity);
+            if(listener != null) {
+                listener.onAdShow();
+            }
+		}
+
+		public void OnAdClicked() {
+            EventUtils.onEventAdClick(entity);
+            if (listener != null) {
+                listener.onAdVideoBarClick();
+            }
+		}
+
+		public void OnAdLeaveApp() {
+		}
+
+        public void OnAdClosed() {
+
+            EventUtils.onEventAdComplete(entity);
+            if (listener != null) {
+                // A close before the video completes reports onAdSkip, then onAdClose.
+                if (isSkipAd) {
+                    listener.onAdSkip();
+                }
+                listener.onAdClose();
+            }
+        }
+
+        public void OnVideoCached() {
+		}
+
+		public void OnVideoInit() {
+		}
+
+		public void OnVideoLoading() {
+		}
+
+        public void OnVideoStarted() {
+            if(listener != null) {
+                listener.onSuccess();
+            }
+
+        }
+
+        public void OnVideoPaused() {
+        }
+
+        public void OnVideoCompleted() {
+            isSkipAd = false;
+        }
+
+        public void OnVideoError() {
+            EventUtils.onEventShowFail(entity);
+            if(listener != null) {
+                listener.onError("GDT 全屏视频播放失败");
+            }
+            // showcallback is set only on the show path. It is null on the load path, so calling
+            // it there throws.
+            showcallback(false);
+        }
+
+        public void OnVideoDetailPageShown() {
+		}
+
+		public void OnVideoDetailPageClosed() {
+		}
+    }
+}
