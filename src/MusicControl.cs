@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MusicControl : MonoBehaviour
+{
+    public AudioSource clickAudio; //点击音效
+
+    public void playClickAudio()
+    {
+        clickAudio.Play();
+    }
+}
