@@ -23,7 +23,11 @@ public abstract class GameTest : IDisposable
     protected const string NoCodeIds = "ad_config=[{\"adPlatform\":\"GDT\",\"codeGroup\":\"g1\",\"codeId\":\"\",\"slotName\":\"video\"},"
         + "{\"adPlatform\":\"GDT\",\"codeGroup\":\"g1\",\"codeId\":\"\",\"slotName\":\"banner\"},{\"adPlatform\":\"GDT\",\"codeGroup\":\"g1\",\"codeId\":\"\",\"slotName\":\"splash\"}]";
 
-    protected GameTest() { Console.SetOut(log); }
+    protected GameTest()
+    {
+        Console.SetOut(log);
+        NetConfig.HOST = host;
+    }
 
     /// <summary>Starts the game; each "route=json" serves that route from a folder of the test's own instead.</summary>
     protected void Start(params string[] routes)
