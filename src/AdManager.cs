@@ -32,12 +32,15 @@ public class AdManager {
         });
     }
 
-    private AdEntity GetAdEntity(string name) {
+    /// <summary>
+    /// Hands the slot's AdEntity to use; a name with no config is logged and nothing is loaded.
+    /// </summary>
+    private void WithAdEntity(string name, Action<AdEntity> use) {
         if (adEntityMap.ContainsKey(name)) {
-            return adEntityMap[name];
+            use(adEntityMap[name]);
+        } else {
+            Debug.unityLogger.Log(TAG, name + " 没有广告配置");
         }
-        Debug.unityLogger.Log(TAG, name + " 没有广告配置");
-        return null;
     }
 
     private Action<bool> LogResult(string name, string action) {
@@ -45,38 +48,23 @@ public class AdManager {
     }
 
     public void LoadCacheRewardVideoAd(string name) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTRewardAdUtil.Instance.LoadCacheRewardAd(entity, (loaded) => LogResult(name, "load")(loaded != null));
-        }
+        WithAdEntity(name, (entity) => GDTRewardAdUtil.Instance.LoadCacheRewardAd(entity, (loaded) => LogResult(name, "load")(loaded != null)));
     }
 
     public void PlayCacheRewardVideoAd(string name, string scene, ZXADRewardVideoListener listener) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTRewardAdUtil.Instance.playCacheRewardAd(entity, listener, LogResult(name, "play " + scene));
-        }
+        WithAdEntity(name, (entity) => GDTRewardAdUtil.Instance.playCacheRewardAd(entity, listener, LogResult(name, "play " + scene)));
     }
 
     public void LoadSplashAd(ZXADSplashListener listener) {
-        AdEntity entity = GetAdEntity("splash");
-        if (entity != null) {
-            GDTSplashAdUtil.Instance.LoadSplashAd(entity, listener);
-        }
+        WithAdEntity("splash", (entity) => GDTSplashAdUtil.Instance.LoadSplashAd(entity, listener));
     }
 
     public void LoadCacheBannerAd(string name) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTBannerAdUtil.Instance.LoadCacheBannerAd(entity, LogResult(name, "load"));
-        }
+        WithAdEntity(name, (entity) => GDTBannerAdUtil.Instance.LoadCacheBannerAd(entity, LogResult(name, "load")));
     }
 
     public void ShowCacheBannerAd(string name, string scene) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTBannerAdUtil.Instance.ShowCacheBannerAd(entity, LogResult(name, "show " + scene));
-        }
+        WithAdEntity(name, (entity) => GDTBannerAdUtil.Instance.ShowCacheBannerAd(entity, LogResult(name, "show " + scene)));
     }
 
     public void CloseBannerAd() {
@@ -84,17 +72,11 @@ public class AdManager {
     }
 
     public void LoadCacheFeedAd(string name) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTFeedAdUtil.Instance.LoadCacheFeedAd(entity, LogResult(name, "load"));
-        }
+        WithAdEntity(name, (entity) => GDTFeedAdUtil.Instance.LoadCacheFeedAd(entity, LogResult(name, "load")));
     }
 
     public void ShowCacheFeedAd(string name, string scene) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTFeedAdUtil.Instance.ShowCacheFeedAd(entity, LogResult(name, "show " + scene));
-        }
+        WithAdEntity(name, (entity) => GDTFeedAdUtil.Instance.ShowCacheFeedAd(entity, LogResult(name, "show " + scene)));
     }
 
     public void CloseFeedAd() {
@@ -102,30 +84,18 @@ public class AdManager {
     }
 
     public void LoadCacheInterstitialAd(string name) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTInterstitialAdUtil.Instance.LoadCacheInterstitialAd(entity, LogResult(name, "load"));
-        }
+        WithAdEntity(name, (entity) => GDTInterstitialAdUtil.Instance.LoadCacheInterstitialAd(entity, LogResult(name, "load")));
     }
 
     public void PlayCacheInterstitialAd(string name, string scene) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTInterstitialAdUtil.Instance.PlayCacheInterstitialAd(entity, LogResult(name, "play " + scene));
-        }
+        WithAdEntity(name, (entity) => GDTInterstitialAdUtil.Instance.PlayCacheInterstitialAd(entity, LogResult(name, "play " + scene)));
     }
 
     public void LoadCacheFSVideoAd(string name) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTFullScreenAdUtil.Instance.LoadCacheFullScreeVideoAd(entity, (loaded) => LogResult(name, "load")(loaded != null));
-        }
+        WithAdEntity(name, (entity) => GDTFullScreenAdUtil.Instance.LoadCacheFullScreeVideoAd(entity, (loaded) => LogResult(name, "load")(loaded != null)));
     }
 
     public void PlayCacheFSVideoAd(string name, string scene, ZXADFullScreenVideoListener listener) {
-        AdEntity entity = GetAdEntity(name);
-        if (entity != null) {
-            GDTFullScreenAdUtil.Instance.PlayCacheFullScreeVideoAd(entity, listener, LogResult(name, "play " + scene));
-        }
+        WithAdEntity(name, (entity) => GDTFullScreenAdUtil.Instance.PlayCacheFullScreeVideoAd(entity, listener, LogResult(name, "play " + scene)));
     }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
         static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
         public static bool operator ==(Object x, Object y) { return Alive(x) || Alive(y) ? ReferenceEquals(x, y) : true; }
         public static bool operator !=(Object x, Object y) { return !(x == y); }
-        public static implicit operator bool(Object o) { return Alive(o); }
         public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return base.GetHashCode(); }
 
@@ -140,8 +139,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public bool isPlaying;
-        public void Play() { isPlaying = true; Debug.Log("AudioSource " + gameObject.name + " Play"); }
+        public void Play() { Debug.Log("AudioSource " + gameObject.name + " Play"); }
     }
 
     public class Sprite : Object { public Sprite(string name) { this.name = name; } }
@@ -229,7 +227,7 @@ namespace UnityEngine
             return i == 0 || Matches(t.parent, names, i - 1);
         }
 
-        public static IEnumerable<GameObject> Tree(GameObject g)
+        internal static IEnumerable<GameObject> Tree(GameObject g)
         {
             return new[] { g }.Concat(g.transform.children.ToList().SelectMany(c => Tree(c.gameObject)));
         }
