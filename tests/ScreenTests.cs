@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using Tencent.GDT;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
