@@ -272,9 +272,14 @@ namespace UnityEngine
                 foreach (MonoBehaviour b in Behaviours(g, false).Where(b => b.awoken)) b.Send("OnDestroy");
                 g.transform.SetParent(null);
                 roots.Remove(g);
-                foreach (GameObject o in Tree(g)) { o.destroyed = true; o.components.ForEach(c => c.destroyed = true); }
+                MarkDestroyed(g);
             }
             pendingDestroys.Clear();
+        }
+
+        static void MarkDestroyed(GameObject g)
+        {
+            foreach (GameObject o in Tree(g)) { o.destroyed = true; o.components.ForEach(c => c.destroyed = true); }
         }
 
         internal static void Step(Coroutine c)
@@ -287,7 +292,7 @@ namespace UnityEngine
         /// <summary>Forgets every object of the scene, as loading another scene would.</summary>
         public static void Clear()
         {
-            foreach (GameObject o in roots.ToList().SelectMany(Tree)) { o.destroyed = true; o.components.ForEach(c => c.destroyed = true); }
+            roots.ForEach(MarkDestroyed);
             roots.Clear();
             pendingDestroys.Clear();
             coroutines.Clear();
