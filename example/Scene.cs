@@ -161,7 +161,8 @@ public static class Scene
             if (c is Camera) line += " | Camera size " + ((Camera)c).orthographicSize.ToString("0.00", CultureInfo.InvariantCulture);
             if (c is CanvasScaler) line += " | CanvasScaler match " + ((CanvasScaler)c).matchWidthOrHeight;
         }
-        if (DOTween.TweensByTarget(g.transform, true).Count > 0) line += " | DOScale playing";
+        int tweens = DOTween.TweensByTarget(g.transform, true).Count;
+        if (tweens > 0) line += " | DOScale playing " + tweens;
         Console.WriteLine(line);
         for (int i = 0; i < g.transform.childCount; i++) Print(g.transform.GetChild(i).gameObject, indent + "  ");
     }

@@ -65,14 +65,13 @@ public class ClockInControl : MonoBehaviour
                             shadeArray[i].gameObject.SetActive(false);
                             tagArray[i].gameObject.SetActive(false);
                             selectArray[i].gameObject.SetActive(false);
+                            // Any day not yet signed makes the sign button available.
+                            isTodaySign = false;
                             break;
                         case 1://签到状态：已签到
                             shadeArray[i].gameObject.SetActive(false);
                             tagArray[i].gameObject.SetActive(false);
                             selectArray[i].gameObject.SetActive(true);
-                            // Any day with status 1 makes the sign button available; despite its
-                            // name, false here means signing is allowed.
-                            isTodaySign = false;
                             break;
                         case 2://签到状态：过期
                             shadeArray[i].gameObject.SetActive(true);
@@ -93,7 +92,9 @@ public class ClockInControl : MonoBehaviour
                 else
                 {//sign_button可选
                     sign_button.sprite = buttonArray[0];
-                    // Scales to 1.1 over 1 second and back, looping forever until paused.
+                    // Scales to 1.1 over 1 second and back, looping forever until paused; the pulse
+                    // of an earlier enable is killed first.
+                    sign_button.gameObject.GetComponent<RectTransform>().DOKill();
                     sign_button.gameObject.GetComponent<RectTransform>().DOScale(new Vector3(1.1f, 1.1f, 1.1f), 1).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
                 }
 

@@ -38,7 +38,11 @@ public class GDTFullScreenAdUtil {
             ad.SetVideoMuted(false);
             ad.ShowFullScreenAd();
         }else {
-            // With no cached ad, neither the listener nor the callback is called.
+            // With no cached ad, the listener and the callback are told the play failed.
+            if(listener != null) {
+                listener.onError("GDT 全屏视频 缓存不存在");
+            }
+            callback(false);
             Debug.Log("GDT 全屏视频 缓存不存在");
         }
     }
@@ -180,9 +184,10 @@ public class GDTFullScreenAdUtil {
             if(listener != null) {
                 listener.onError("GDT 全屏视频播放失败");
             }
-            // showcallback is set only on the show path. It is null on the load path, so calling
-            // it there throws.
-            showcallback(false);
+            // showcallback is set only on the show path.
+            if (showcallback != null) {
+                showcallback(false);
+            }
         }
 
         public void OnVideoDetailPageShown() {

@@ -10,6 +10,7 @@ public class WithdrawDetailsControl : MonoBehaviour
     public Text pageNumber; //页数
     public int page;  //当前页数
     public int pageCount;  //总页数
+    private int shownPage; //列表显示的页数
     void OnEnable()
     {
         // Each enable starts again from page 1 and reloads.
@@ -29,11 +30,13 @@ public class WithdrawDetailsControl : MonoBehaviour
             {
                 // A null result or a failed request leaves pageCount and the list unchanged.
                 pageCount = result.count;
+                shownPage = page;
                 initData(result);
             }
         }, (code, mes) =>
         {
-
+            // A failed request puts page back to the page the list shows.
+            page = shownPage;
         });
     }
     //初始化布局

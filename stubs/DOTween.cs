@@ -48,6 +48,11 @@ namespace DG.Tweening
             playing.ForEach(t => t.playing = false);
             return playing.Count;
         }
+
+        public static int DOKill(this Component target)
+        {
+            return DOTween.tweens.RemoveAll(t => t.target == target);
+        }
     }
 
     public static class TweenSettingsExtensions

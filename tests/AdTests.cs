@@ -84,11 +84,14 @@ public class AdTests : GameTest
     public void FullScreenVideoClosesAndItsShowLoadsTheNext()
     {
         Start();
-        Run("ad_demo.OnClickInitAd", "ad_demo.OnClickLoadFullScreeVideoAd", "ad_demo.OnClickPlayFullScreeVideoAd");
+        Run("ad_demo.OnClickInitAd", "ad_demo.OnClickPlayFullScreeVideoAd");
+        Assert.Equal("FullScreenVideoAD onError", Result);
+        Assert.Contains("AdManager: fullvideo play test False", log.ToString());
+        Run("ad_demo.OnClickLoadFullScreeVideoAd", "ad_demo.OnClickPlayFullScreeVideoAd");
         Assert.Equal("FullScreenVideoAD onAdClose", Result);
         Run("ad_demo.OnClickPlayFullScreeVideoAd");
         Assert.Equal(2, Count("event show_success GDT fullvideo g1 1006"));
-        Assert.DoesNotContain("缓存不存在", log.ToString());
+        Assert.Equal(1, Count("GDT 全屏视频 缓存不存在"));
     }
 
     [Fact]

@@ -29,12 +29,15 @@ public class ScreenTests : GameTest
         DialogControl dialog = Get<DialogControl>("dialog");
         Assert.True(!Active("clock_in") && Active("pass_level"));
         Assert.Equal((3, 1, false, false), (dialog.passLevelType, dialog.passLevelNum, dialog.passLevelFlag, dialog.passLevelFlag2));
+        Start("sign_list=[{\"status\":0},{\"status\":0}]");
+        Run("dialog.showClockIn");
+        Assert.Equal("sign_on", Sprite("sign_button"));
     }
 
     [Fact]
     public void WithNoDayToSignOrNoServerTheSignButtonDoesNothing()
     {
-        Start("sign_list=[{\"status\":2},{\"status\":0}]");
+        Start("sign_list=[{\"status\":2},{\"status\":1}]");
         Run("dialog.showClockIn", "clock_in.sign");
         Assert.Equal("sign_off", Sprite("sign_button"));
         Assert.True(Active("clock_in"));
