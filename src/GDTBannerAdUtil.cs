@@ -80,8 +80,7 @@ public class GDTBannerAdUtil {
         public void OnAdLoaded() {
             EventUtils.onEventPullSuccess(entity);
 
-            var message = "OnAdLoaded";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdLoaded");
             // Each load success adds one view to the cache. Loading more than is shown lets the
             // queue grow without limit.
             bannerCacheList.Enqueue(bannerAD);
@@ -94,8 +93,7 @@ public class GDTBannerAdUtil {
             }else {
                 EventUtils.onEventShowFail(entity);
             }
-            var message = "OnError" + error.GetErrorMsg();
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnError" + error.GetErrorMsg());
             callback(false);
         }
 
@@ -107,8 +105,7 @@ public class GDTBannerAdUtil {
             // already called back true, so the callback may fire more than once.
             callback(true);
 
-            var message = "OnAdExposured";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdExposured");
 
         }
 
@@ -116,31 +113,26 @@ public class GDTBannerAdUtil {
         {
             EventUtils.onEventAdClick(entity);
 
-            var message = "OnAdClicked";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdClicked");
         }
 
         public void OnAdLeaveApp() {
-            var message = "OnAdLeaveApp";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdLeaveApp");
         }
 
         public void OnAdClosed() {
 
             EventUtils.onEventAdComplete(entity);
 
-            var message = "OnAdClosed";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdClosed");
         }
 
         public void OnDetailPageShown() {
-            var message = "OnDetailPageShown";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnDetailPageShown");
         }
 
         public void OnDetailPageClosed() { 
-            var message = "OnDetailPageClosed";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnDetailPageClosed");
         }
     }
 }

@@ -83,8 +83,7 @@ public class GDTFeedAdUtil {
             if (adList.Count == 0)
             {
                 callback(false);
-                var msg = "no ad";
-                Debug.unityLogger.Log(Constants.tagForLog, msg);
+                Debug.unityLogger.Log(Constants.tagForLog, "no ad");
                 return;
             }
             NativeExpressAdView ad = adList[0];
@@ -98,8 +97,7 @@ public class GDTFeedAdUtil {
             }
             feedAdCacheList.Enqueue(ad);
             callback(true);
-            var message = "OnAdLoaded";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdLoaded");
         }
 
         public void OnError(AdError error)
@@ -107,8 +105,7 @@ public class GDTFeedAdUtil {
             EventUtils.onEventPullFail(entity, error.GetErrorCode() + "", error.GetErrorMsg());
 
             callback(false);
-            var message = "OnError" + error.GetErrorMsg();
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnError" + error.GetErrorMsg());
         }
 
         public void OnAdViewRenderSuccess(NativeExpressAdView adView)
@@ -117,37 +114,32 @@ public class GDTFeedAdUtil {
             EventUtils.onEventShowSuccess(entity);
 
 
-            var message = "OnAdViewRenderSuccess";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdViewRenderSuccess");
         }
 
         public void OnAdViewRenderFailed(NativeExpressAdView adView)
         {
             //广告渲染失败
             EventUtils.onEventShowFail(entity);
-            var message = "OnAdViewRenderFailed";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdViewRenderFailed");
         }
 
         public void OnAdExposured(NativeExpressAdView adView)
         {
             // 广告曝光
-            var message = "OnAdExposured";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdExposured");
         }
 
         public void OnAdClicked(NativeExpressAdView adView)
         {
             EventUtils.onEventAdClick(entity);
 
-            var message = "OnAdClicked";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdClicked");
         }
 
         public void OnAdLeaveApp(NativeExpressAdView adView)
         {
-            var message = "OnAdLeaveApp";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdLeaveApp");
         }
 
         public void OnAdClosed(NativeExpressAdView adView)
@@ -155,74 +147,62 @@ public class GDTFeedAdUtil {
 
             EventUtils.onEventAdComplete(entity);
 
-            var message = "OnAdClosed";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnAdClosed");
         }
 
         public void OnDetailPageShown(NativeExpressAdView adView)
         {
-            var message = "OnDetailPageShown";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnDetailPageShown");
         }
 
         public void OnDetailPageClosed(NativeExpressAdView adView)
         {
-            var message = "OnDetailPageClosed";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnDetailPageClosed");
         }
 
         public void OnVideoDetailPageShown(NativeExpressAdView adView)
         {
-            var message = "OnVideoDetailPageShown";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnVideoDetailPageShown");
         }
 
         public void OnVideoDetailPageClosed(NativeExpressAdView adView)
         {
-            var message = "OnVideoDetailPageClosed";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnVideoDetailPageClosed");
         }
 
         public void OnVideoCached(NativeExpressAdView adView)
         {
-            var message = "OnVideoCached";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnVideoCached");
         }
 
         public void OnVideoInit(NativeExpressAdView adView)
         {
-            var message = "OnVideoInit";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnVideoInit");
         }
 
         public void OnVideoLoading(NativeExpressAdView adView)
         {
-            var message = "OnVideoLoading";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnVideoLoading");
         }
 
         public void OnVideoStarted(NativeExpressAdView adView)
         {
-            var message = "OnVideoStarted";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnVideoStarted");
         }
 
         public void OnVideoPaused(NativeExpressAdView adView)
         {
-            var message = "OnVideoPaused";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnVideoPaused");
         }
 
         public void OnVideoCompleted(NativeExpressAdView adView)
         {
-            var message = "OnVideoCompleted";
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnVideoCompleted");
         }
 
         public void OnVideoError(NativeExpressAdView adView, AdError error)
         {
-            var message = "OnVideoError" + error.GetErrorMsg();
-            Debug.unityLogger.Log(Constants.tagForLog, message);
+            Debug.unityLogger.Log(Constants.tagForLog, "OnVideoError" + error.GetErrorMsg());
         }
     }
 }

@@ -19,7 +19,7 @@ public class TaskItemControl : MonoBehaviour
         taskItemPbText.text = data.current_nums + " / " + data.awardLimit;
         // Rounded to two decimals, so 1 of 3 gives 0.33. An awardLimit of 0 throws on the decimal
         // division.
-        taskItemPbProgress.fillAmount = (float)(System.Math.Round((decimal)data.current_nums / (decimal)data.awardLimit, 2));
+        taskItemPbProgress.fillAmount = (float)System.Math.Round((decimal)data.current_nums / data.awardLimit, 2);
         // Status -1 uses buttonImages[2], 0 uses [0], and any other value uses [1], so three
         // sprites are needed.
         switch (data.status)
@@ -33,7 +33,7 @@ public class TaskItemControl : MonoBehaviour
             default:
                 taskItemButton.sprite = buttonImages[1];
                 // Loops forever, scaling to 1.1 and back each second.
-                var animationHappyScale = taskItemButton.gameObject.GetComponent<RectTransform>().DOScale(new Vector3(1.1f, 1.1f, 1.1f), 1f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
+                taskItemButton.gameObject.GetComponent<RectTransform>().DOScale(new Vector3(1.1f, 1.1f, 1.1f), 1f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
                 break;
         }
         itemData = data;
