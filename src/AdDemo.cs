@@ -54,7 +54,7 @@ public class AdDemo : MonoBehaviour {
     /// Splash is loaded and shown in one call, with no cache step, unlike the other types.
     /// </summary>
     public void OnClickPlaySplshAd() {
-        AdManager.Instance.LoadSplashAd(new SplshAdListener(this)); 
+        AdManager.Instance.LoadSplashAd(new SplashAdListener(this)); 
     }
 
     public void OnClickLoadBannerAd() {
@@ -146,10 +146,10 @@ public class AdDemo : MonoBehaviour {
     /// Splash, full-screen and reward events all write to RewardAdResult; there is no separate
     /// field per type.
     /// </summary>
-    private sealed class SplshAdListener : ZXADSplashListener {
+    private sealed class SplashAdListener : ZXADSplashListener {
         AdDemo demo;
 
-        public SplshAdListener(AdDemo demo) {
+        public SplashAdListener(AdDemo demo) {
             this.demo = demo;
         }
         public void onAdShow() {

@@ -92,10 +92,10 @@ public class AdManager {
     }
 
     public void LoadCacheFSVideoAd(string name) {
-        WithAdEntity(name, (entity) => GDTFullScreenAdUtil.Instance.LoadCacheFullScreeVideoAd(entity, (loaded) => LogResult(name, "load")(loaded != null)));
+        WithAdEntity(name, (entity) => GDTFullScreenAdUtil.Instance.LoadCacheFullScreenVideoAd(entity, (loaded) => LogResult(name, "load")(loaded != null)));
     }
 
     public void PlayCacheFSVideoAd(string name, string scene, ZXADFullScreenVideoListener listener) {
-        WithAdEntity(name, (entity) => GDTFullScreenAdUtil.Instance.PlayCacheFullScreeVideoAd(entity, listener, LogResult(name, "play " + scene)));
+        WithAdEntity(name, (entity) => GDTFullScreenAdUtil.Instance.PlayCacheFullScreenVideoAd(entity, listener, LogResult(name, "play " + scene)));
     }
 }

@@ -34,10 +34,10 @@ public class GDTBannerAdUtil {
     /// is attached to the screen later by ShowCacheBannerAd.
     /// </summary>
     public void LoadCacheBannerAd(AdEntity entity,Action<bool> callback) {
-        UnifiedBannerAd gdt_BannerAd = new UnifiedBannerAd(entity.codeId, new AdSize(375, 60));
+        UnifiedBannerAd bannerAd = new UnifiedBannerAd(entity.codeId, new AdSize(375, 60));
         // isLoad true makes an error count as a pull failure rather than a show failure.
-        gdt_BannerAd.SetListener(new BannerListener(gdt_BannerAd, entity, callback,true));
-        gdt_BannerAd.LoadAndShowAd();
+        bannerAd.SetListener(new BannerListener(bannerAd, entity, callback,true));
+        bannerAd.LoadAndShowAd();
     }
 
     public void ShowCacheBannerAd(AdEntity entity, Action<bool> callback) {

@@ -19,7 +19,7 @@ public class GDTFullScreenAdUtil {
         get { return singleInstance; }
     }
 
-    public void LoadCacheFullScreeVideoAd(AdEntity entity, Action<AdEntity> callback) {
+    public void LoadCacheFullScreenVideoAd(AdEntity entity, Action<AdEntity> callback) {
         UnifiedInterstitialAd ad = new UnifiedInterstitialAd(entity.codeId);
         // The load-path constructor keeps this util and the ad, so OnAdLoaded can put the ad into
         // the cache.
@@ -27,7 +27,7 @@ public class GDTFullScreenAdUtil {
         ad.LoadFullScreenAd();
     }
 
-    public void PlayCacheFullScreeVideoAd(AdEntity entity, ZXADFullScreenVideoListener listener, Action<bool> callback) {
+    public void PlayCacheFullScreenVideoAd(AdEntity entity, ZXADFullScreenVideoListener listener, Action<bool> callback) {
         // The key must be built exactly as in OnAdLoaded (codeGroup + codeId), or the cached ad is
         // never found.
         UnifiedInterstitialAd ad = GetFSVideoAd(entity.codeGroup + entity.codeId);
@@ -46,28 +46,28 @@ public class GDTFullScreenAdUtil {
             Debug.Log("GDT 全屏视频 缓存不存在");
         }
     }
-    private void SetFSVideoAd(string codeId, UnifiedInterstitialAd video) {
+    private void SetFSVideoAd(string key, UnifiedInterstitialAd video) {
         // A null or empty key is ignored, so the ad is not cached and cannot be played later.
-        if (codeId == null || codeId == "") {
+        if (key == null || key == "") {
             return;
         }
-        Queue<UnifiedInterstitialAd> arr;
-        if (mFSVideoCacheMap.ContainsKey(codeId)) {
-            arr = mFSVideoCacheMap[codeId];
+        Queue<UnifiedInterstitialAd> queue;
+        if (mFSVideoCacheMap.ContainsKey(key)) {
+            queue = mFSVideoCacheMap[key];
         }else {
-            arr = new Queue<UnifiedInterstitialAd>();
+            queue = new Queue<UnifiedInterstitialAd>();
         }
-        arr.Enqueue(video);
+        queue.Enqueue(video);
 
         // Writing the queue back also registers a queue that was just created for a new key.
-        mFSVideoCacheMap[codeId] = arr;
+        mFSVideoCacheMap[key] = queue;
     }
 
-    private UnifiedInterstitialAd GetFSVideoAd(string codeId) {
-        if (mFSVideoCacheMap.ContainsKey(codeId)) {
-            Queue<UnifiedInterstitialAd> arr = mFSVideoCacheMap[codeId];
-            if (arr != null && arr.Count > 0) {
-                return arr.Dequeue();
+    private UnifiedInterstitialAd GetFSVideoAd(string key) {
+        if (mFSVideoCacheMap.ContainsKey(key)) {
+            Queue<UnifiedInterstitialAd> queue = mFSVideoCacheMap[key];
+            if (queue != null && queue.Count > 0) {
+                return queue.Dequeue();
             }
         }
         return null;
@@ -76,7 +76,7 @@ public class GDTFullScreenAdUtil {
      sealed class UnifiedInterstitialAdListener : IUnifiedInterstitialAdListener
     {
         private AdEntity entity;
-        private GDTFullScreenAdUtil example;
+        private GDTFullScreenAdUtil gdtAdUtils;
         private UnifiedInterstitialAd ad;
 
         private ZXADFullScreenVideoListener listener;
@@ -89,8 +89,8 @@ public class GDTFullScreenAdUtil {
         /// </summary>
         private bool isSkipAd;
 
-        public UnifiedInterstitialAdListener(AdEntity entity, GDTFullScreenAdUtil example, UnifiedInterstitialAd ad, Action<AdEntity> loadcallback){
-            this.example = example;
+        public UnifiedInterstitialAdListener(AdEntity entity, GDTFullScreenAdUtil gdtAdUtils, UnifiedInterstitialAd ad, Action<AdEntity> loadcallback){
+            this.gdtAdUtils = gdtAdUtils;
             this.loadcallback = loadcallback;
             this.ad = ad;
 
@@ -108,7 +108,7 @@ public class GDTFullScreenAdUtil {
             EventUtils.onEventPullSuccess(entity);
             // The ad is non-null only on the load path, so shown ads are never queued again.
             if (ad != null) {
-                example.SetFSVideoAd(entity.codeGroup + entity.codeId,ad);
+                gdtAdUtils.SetFSVideoAd(entity.codeGroup + entity.codeId,ad);
                 loadcallback(entity);
             }
 		}

@@ -32,11 +32,11 @@ public class GDTInterstitialAdUtil
     public void PlayCacheInterstitialAd(AdEntity entity,Action<bool> callback) {
 
         if (interstitialAdCacheList.Count > 0) {
-            UnifiedInterstitialAd ui = interstitialAdCacheList.Dequeue();
+            UnifiedInterstitialAd ad = interstitialAdCacheList.Dequeue();
             // The listener is replaced so that show events report to this callback instead of the
             // load callback.
-            ui.SetListener(new UnifiedInterstitialAdListener(entity,ui,callback));
-            ui.Show();
+            ad.SetListener(new UnifiedInterstitialAdListener(entity,ad,callback));
+            ad.Show();
         }else {
             callback(false);
             Debug.Log("GDT 插屏广告没有缓存数据了");

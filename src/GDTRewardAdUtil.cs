@@ -39,27 +39,27 @@ public class GDTRewardAdUtil {
         }
     }
 
-    private void SetRewardVideoAd(string codeId, RewardVideoAd reward) {
+    private void SetRewardVideoAd(string key, RewardVideoAd reward) {
         // A null or empty key caches nothing, so that ad is lost.
-        if (codeId == null || codeId == "") {
+        if (key == null || key == "") {
             return;
         }
-        Queue<RewardVideoAd> arr;
-        if (mRewardCacheMap.ContainsKey(codeId)) {
-            arr = mRewardCacheMap[codeId];
+        Queue<RewardVideoAd> queue;
+        if (mRewardCacheMap.ContainsKey(key)) {
+            queue = mRewardCacheMap[key];
         } else {
-            arr = new Queue<RewardVideoAd>();
+            queue = new Queue<RewardVideoAd>();
         }
-        arr.Enqueue(reward);
+        queue.Enqueue(reward);
 
-        mRewardCacheMap[codeId] = arr;
+        mRewardCacheMap[key] = queue;
     }
 
-    private RewardVideoAd GetRewardVideoAd(string codeId) {
-        if (mRewardCacheMap.ContainsKey(codeId)) {
-            Queue<RewardVideoAd> arr = mRewardCacheMap[codeId];
-            if (arr != null && arr.Count > 0) {
-                return arr.Dequeue();
+    private RewardVideoAd GetRewardVideoAd(string key) {
+        if (mRewardCacheMap.ContainsKey(key)) {
+            Queue<RewardVideoAd> queue = mRewardCacheMap[key];
+            if (queue != null && queue.Count > 0) {
+                return queue.Dequeue();
             }
         }
         return null;

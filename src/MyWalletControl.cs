@@ -31,10 +31,10 @@ public class MyWalletControl : MonoBehaviour
         }
         for (int i = 0; i < data.list.Count; i++)
         {
-            GameObject temp = Instantiate(item, transform);
-            temp.name = i + "";
-            temp.GetComponent<MyWalletItemControl>().selectId = selectId;
-            temp.GetComponent<MyWalletItemControl>().updateData(data.list[i]);
+            GameObject itemObject = Instantiate(item, transform);
+            itemObject.name = i + "";
+            itemObject.GetComponent<MyWalletItemControl>().selectId = selectId;
+            itemObject.GetComponent<MyWalletItemControl>().updateData(data.list[i]);
         }
     }
 

@@ -49,9 +49,9 @@ public class WithdrawDetailsControl : MonoBehaviour
         }
         for (int i = 0; i < data.list.Count; i++)
         {
-            GameObject temp = Instantiate(item, transform);
-            temp.name = i + "";
-            temp.GetComponent<WithdrawDetailItemControl>().updateData(data.list[i]);
+            GameObject itemObject = Instantiate(item, transform);
+            itemObject.name = i + "";
+            itemObject.GetComponent<WithdrawDetailItemControl>().updateData(data.list[i]);
         }
         if (data.list.Count > 0)
         {
