@@ -185,10 +185,10 @@ public class AdDemo : MonoBehaviour {
 
         /// <summary>
         /// Starts loading the next full-screen ad as soon as one is shown, so the cache is refilled
-        /// for the next play. The name is hard-coded and must match the FullVideo field.
+        /// for the next play.
         /// </summary>
         public void onAdShow() {
-            AdManager.Instance.LoadCacheFSVideoAd("fullvideo");
+            AdManager.Instance.LoadCacheFSVideoAd(demo.FullVideo);
 
 
             demo.RewardAdResult.text = "FullScreenVideoAD onAdShow";

@@ -2,7 +2,7 @@ using System.Linq;
 using Tencent.GDT;
 using Xunit;
 
-/// <summary>The AdDemo screen's jobs, through AdManager, the GDT utils and the SDK stand-in.</summary>
+/// <summary>The AdDemo screen's buttons, through AdManager, the GDT utils and the SDK stand-in.</summary>
 public class AdTests : GameTest
 {
     string Result { get { return TextOf("ad_demo/result"); } }
